@@ -21,11 +21,11 @@ public class Catapult : MonoBehaviour {
 		if(state==State.FIRE)
 			Reset();
 
-		if(GameManager.state != GameManager.State.PLAY)
+		if(GameManager.state != GameManager.State.PLAYING)
 		{
 			PauseAnimations();
 		}
-		else if(GameManager.state == GameManager.State.PLAY && resumed == false)
+		else if(GameManager.state == GameManager.State.PLAYING && resumed == false)
 		{
 			ResumeAnimations();
 			resumed = true;
@@ -33,7 +33,7 @@ public class Catapult : MonoBehaviour {
 	}
 
 	public void Activate(){
-		if(GameManager.state == GameManager.State.PLAY)
+		if(GameManager.state == GameManager.State.PLAYING)
 			Use ();
 	}
 	
@@ -43,7 +43,7 @@ public class Catapult : MonoBehaviour {
 	}
 	
 	void Reset(){
-		if(state==State.FIRE && GameManager.state == GameManager.State.PLAY)
+		if(state==State.FIRE && GameManager.state == GameManager.State.PLAYING)
 			closeTime-=1*Time.deltaTime;
 
 		if(closeTime <=0){

@@ -7,7 +7,7 @@ public class Lever : MonoBehaviour {
 	private bool used = false;
 	void OnMouseDown(){
 		//MAKE SURE ITS ALREADY DOWN SO THAT A USER CANT CLICK ON IT FOREVER AND FOREVER CAUSING MAJOR LAG/SPAM
-		if(GameManager.state == GameManager.State.PLAY && used == false)
+		if(GameManager.state == GameManager.State.PLAYING && used == false)
 		{
 			anim.Play("Use");
 			if(audioManager != null)

@@ -19,11 +19,11 @@ public class TrapDoor : MonoBehaviour {
 		if(state == State.OPEN)
 			Close();
 		
-		if(GameManager.state != GameManager.State.PLAY)
+		if(GameManager.state != GameManager.State.PLAYING)
 		{
 			PauseAnimations();
 		}
-		else if(GameManager.state == GameManager.State.PLAY && resumed == false)
+		else if(GameManager.state == GameManager.State.PLAYING && resumed == false)
 		{
 			ResumeAnimations();
 			resumed = true;
@@ -33,7 +33,7 @@ public class TrapDoor : MonoBehaviour {
 	
 	public void Activate()
 	{
-		if(GameManager.state == GameManager.State.PLAY)
+		if(GameManager.state == GameManager.State.PLAYING)
 			Use();
 	}
 	
@@ -45,7 +45,7 @@ public class TrapDoor : MonoBehaviour {
 	
 	void Close()
 	{
-		if(state == State.OPEN && GameManager.state == GameManager.State.PLAY)
+		if(state == State.OPEN && GameManager.state == GameManager.State.PLAYING)
 			closeTime-=1*Time.deltaTime;
 		
 		if(closeTime <= 0)
