@@ -47,6 +47,7 @@ public class CameraMovement : MonoBehaviour {
 		{
 			transform.Translate (-Vector3.up * speed * Time.deltaTime);
 		}
+		transform.position = new Vector3(Mathf.Clamp(transform.position.x, minX, maxX), Mathf.Clamp(transform.position.y, minY, maxY), transform.position.z);
 	}
 
 	void Start () 

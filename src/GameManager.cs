@@ -26,6 +26,11 @@ public class GameManager : MonoBehaviour {
 	void Timer()
 	{
 		secs += 1 * Time.deltaTime;
+		if (secs >= 60)
+		{
+			min++;
+			secs -= 60;
+		}
 		
 		if (secs < 10)
 		{
@@ -132,6 +137,7 @@ public class GameManager : MonoBehaviour {
 		if (state == State.PLAYING)
 		{
 			TrackGoal();
+			Timer();
 		}
 		else if (state == State.WIN)
 		{

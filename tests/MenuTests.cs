@@ -5,9 +5,9 @@ using Xunit;
 
 public class MenuTests
 {
-	static void Play(float seconds)
+	public static void Play(int frames)
 	{
-		for (float t = 0; t < seconds; t += Scenes.Frame)
+		for (int i = 0; i < frames; i++)
 			Engine.Step(Scenes.Frame);
 	}
 
@@ -84,10 +84,10 @@ public class MenuTests
 	{
 		PlayerPrefs.DeleteAll();
 		Scenes.Load("Level1");
-		Play(1.2f);
+		Play(12);
 		Assert.Equal("Bad guy left: 1", Text("Goal"));
 		GameObject.FindGameObjectWithTag("Steve").SendMessage("Dead");
-		Play(0.2f);
+		Play(2);
 		Assert.Equal("Bad guy left: 0", Text("Goal"));
 		Assert.Equal("You are Winner", Text("Message"));
 		Assert.Equal(1, PlayerPrefs.GetInt("Beaten"));
@@ -105,7 +105,7 @@ public class MenuTests
 		Engine.Step(Scenes.Frame);
 		Assert.Equal(30, GameManager.goal);
 		GameManager.goal = 0;
-		Play(0.2f);
+		Play(2);
 		Assert.Null(GameObject.FindGameObjectWithTag("NextLevel"));
 		Assert.True(Shown("WinMessage"));
 		Assert.False(Shown("Message"));
@@ -116,14 +116,14 @@ public class MenuTests
 	public void SteveReachingTheGoalLosesAndStopsWalkers()
 	{
 		Scenes.Load("Level1");
-		Play(1.2f);
+		Play(12);
 		GameObject steve = GameObject.FindGameObjectWithTag("Steve");
 		GameObject.Find("SteveGoal").SendMessage("OnTriggerEnter", steve.collider);
-		Play(0.2f);
+		Play(2);
 		Assert.Equal(GameManager.State.LOSE, GameManager.state);
 		Assert.Equal("You are loser", Text("Message"));
 		Vector3 at = steve.transform.position;
-		Play(0.5f);
+		Play(5);
 		Assert.Equal(at, steve.transform.position);
 	}
 
@@ -139,7 +139,42 @@ public class MenuTests
 		Assert.Equal(GameManager.State.UNPAUSED, GameManager.state);
 		Assert.False(Shown("Message"));
 		Assert.Equal("Pause", Text("PauseGame"));
-		Play(0.2f);
+		Play(2);
 		Assert.Equal(GameManager.State.PLAYING, GameManager.state);
+	}
+
+	[Fact]
+	public void TimerShowsMinutesAndSecondsWhilePlaying()
+	{
+		Scenes.Load("Level1");
+		Play(74);
+		Assert.Equal("Time: 0:07", Text("Timer"));
+		Play(677);
+		Assert.Equal("Time: 1:15", Text("Timer"));
+		GameManager.state = GameManager.State.PAUSED;
+		Play(20);
+		Assert.Equal("Time: 1:15", Text("Timer"));
+	}
+
+	[Fact]
+	public void CameraPansWithinTheLevelBounds()
+	{
+		Scenes.Load("Level1");
+		Play(1);
+		Transform camera = Camera.main.transform;
+		Input.held.Add(KeyCode.D);
+		Play(1);
+		Assert.Equal(0.6f, camera.position.x, 3);
+		Play(100);
+		Assert.Equal(40, camera.position.x);
+		Input.held.Clear();
+		Input.held.Add(KeyCode.A);
+		Play(100);
+		Assert.Equal(0.1f, camera.position.x);
+		GameManager.state = GameManager.State.PAUSED;
+		Input.held.Add(KeyCode.W);
+		Play(5);
+		Input.held.Clear();
+		Assert.Equal(new Vector3(0.1f, 0, -10), camera.position);
 	}
 }
