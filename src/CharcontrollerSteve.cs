@@ -88,7 +88,7 @@ public class CharcontrollerSteve : MonoBehaviour {
 			// Resetting here makes each fall start from rest.
 			vSpeed = 0.0F;
 			anim.Blend("Run");
-			transform.Translate(-transform.right * speed * Time.deltaTime);
+			transform.Translate(-Vector3.right * speed * Time.deltaTime);
 			
 			
 				if(!charController.isGrounded){

@@ -3,14 +3,21 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class MenuTests
+public class GameTest
 {
-	public static void Play(int frames)
+	protected static void Play(int frames)
 	{
 		for (int i = 0; i < frames; i++)
 			Engine.Step(Scenes.Frame);
 	}
 
+	protected static AudioSource Audio() { return GameObject.FindGameObjectWithTag("Audio").audio; }
+
+	protected static GameObject FindSteve() { return GameObject.FindGameObjectWithTag("Steve"); }
+}
+
+public class MenuTests : GameTest
+{
 	static string Text(string name) { return GameObject.Find(name).GetComponent<TextMesh>().text; }
 
 	static bool Shown(string name) { return GameObject.Find(name).renderer.enabled; }
@@ -86,7 +93,7 @@ public class MenuTests
 		Scenes.Load("Level1");
 		Play(12);
 		Assert.Equal("Bad guy left: 1", Text("Goal"));
-		GameObject.FindGameObjectWithTag("Steve").SendMessage("Dead");
+		FindSteve().SendMessage("Dead");
 		Play(2);
 		Assert.Equal("Bad guy left: 0", Text("Goal"));
 		Assert.Equal("You are Winner", Text("Message"));
@@ -117,7 +124,7 @@ public class MenuTests
 	{
 		Scenes.Load("Level1");
 		Play(12);
-		GameObject steve = GameObject.FindGameObjectWithTag("Steve");
+		GameObject steve = FindSteve();
 		GameObject.Find("SteveGoal").SendMessage("OnTriggerEnter", steve.collider);
 		Play(2);
 		Assert.Equal(GameManager.State.LOSE, GameManager.state);
