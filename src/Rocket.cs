@@ -16,7 +16,7 @@ public class Rocket : MonoBehaviour {
 	public void RocketMovement()
 	{
 		// Moves 20 units per second, only while PLAYING, so the rocket stops during pause.
-		transform.Translate(transform.right * speed	* Time.deltaTime);
+		transform.Translate(Vector3.right * speed	* Time.deltaTime);
 	}
 	
 	/// <summary>

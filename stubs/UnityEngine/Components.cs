@@ -91,7 +91,6 @@ namespace UnityEngine
 					{
 						distance = t;
 						hit.collider = col;
-						hit.distance = t;
 						hit.point = ray.origin + ray.direction * t;
 					}
 				}

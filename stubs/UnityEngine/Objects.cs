@@ -105,7 +105,6 @@ namespace UnityEngine
 			return null;
 		}
 
-		public bool activeSelf { get { return active; } }
 		public bool activeInHierarchy { get { return !destroyed && !prefab && active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 		public void SetActive(bool value) { active = value; }
 
