@@ -244,7 +244,7 @@ namespace UnityEngine
 			yield return new WaitForSeconds(time);
 			while (true)
 			{
-				GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(this, null);
+				Engine.Call(this, method);
 				yield return new WaitForSeconds(repeatRate);
 			}
 		}
@@ -354,7 +354,7 @@ namespace UnityEngine
 			}
 		}
 
-		static void Call(MonoBehaviour b, string method)
+		internal static void Call(MonoBehaviour b, string method)
 		{
 			MethodInfo m = b.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
 			if (m != null)
