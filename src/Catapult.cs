@@ -47,6 +47,7 @@ public class Catapult : MonoBehaviour {
 			closeTime-=1*Time.deltaTime;
 
 		if(closeTime <=0){
+			closeTime = 0.8f;
 			anim.Play("Reset");
 			state = State.RESET;
 		}

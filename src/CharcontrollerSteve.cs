@@ -32,7 +32,8 @@ public class CharcontrollerSteve : MonoBehaviour {
 		FALLING,
 		DEAD,
 		PAUSED,
-		UNPAUSE
+		UNPAUSE,
+		LANDING
 	};
 
 	void Start(){
@@ -108,6 +109,7 @@ public class CharcontrollerSteve : MonoBehaviour {
 					//Animation
 					anim.Play("Landing");
 					StartCoroutine(Landing());
+					state = State.LANDING;
 				}
 			break;
 		case State.DEAD:

@@ -150,33 +150,33 @@ public class GameManager : MonoBehaviour {
 			nextLevel.GetComponent<BoxCollider>().enabled = true;
 			message.renderer.enabled = true;
 			message.text = "You are Winner";
-			// Each frame in WIN, this stores the level number as Beaten and names the button after
-			// the next scene.
+			// Each frame in WIN, this stores the level number as Beaten unless a higher one is saved,
+			// and names the button after the next scene.
 			switch (Application.loadedLevelName)
 			{
 			case "Level1":
-				if (PlayerPrefs.HasKey("Beaten"))
+				if (PlayerPrefs.HasKey("Beaten") && PlayerPrefs.GetInt("Beaten") < 1)
 				{
 					PlayerPrefs.SetInt("Beaten", 1);
 				}
 				nextLevel.gameObject.name = "Level2";
 				break;
 			case "Level2":
-				if (PlayerPrefs.HasKey("Beaten"))
+				if (PlayerPrefs.HasKey("Beaten") && PlayerPrefs.GetInt("Beaten") < 2)
 				{
 					PlayerPrefs.SetInt("Beaten", 2);
 				}
 				nextLevel.gameObject.name = "Level3";
 				break;
 			case "Level3":
-				if (PlayerPrefs.HasKey("Beaten"))
+				if (PlayerPrefs.HasKey("Beaten") && PlayerPrefs.GetInt("Beaten") < 3)
 				{
 					PlayerPrefs.SetInt("Beaten", 3);
 				}
 				nextLevel.gameObject.name = "Level4";
 				break;
 			case "Level4":
-				if (PlayerPrefs.HasKey("Beaten"))
+				if (PlayerPrefs.HasKey("Beaten") && PlayerPrefs.GetInt("Beaten") < 4)
 				{
 					PlayerPrefs.SetInt("Beaten", 4);
 				}
@@ -185,7 +185,7 @@ public class GameManager : MonoBehaviour {
 			// On the last level the next-level button is hidden and the final win message is shown
 			// instead.
 			case "Level5":
-				if (PlayerPrefs.HasKey("Beaten"))
+				if (PlayerPrefs.HasKey("Beaten") && PlayerPrefs.GetInt("Beaten") < 5)
 				{
 					PlayerPrefs.SetInt("Beaten", 5);
 				}

@@ -14,10 +14,13 @@ public class Seesaw : MonoBehaviour
 		}
 	}
 	
-	void OnCollisionExit()
+	void OnCollisionExit(Collision other)
 	{
-		objectOnMe = null;
-		steveIsOnMe=false;
+		if(other.collider.gameObject == objectOnMe)
+		{
+			objectOnMe = null;
+			steveIsOnMe=false;
+		}
 	}
 	
 	void Update()

@@ -3,7 +3,7 @@ using System.Collections;
 
 public class Steve : MonoBehaviour {
 
-	public enum State{IDLE, WALKING, FALLING, DEAD, PAUSED, UNPAUSE};
+	public enum State{IDLE, WALKING, FALLING, DEAD, PAUSED, UNPAUSE, LANDING};
 	public float speed = 5.0f;
 	
 	public GameObject gCheckStart;
@@ -113,6 +113,7 @@ public class Steve : MonoBehaviour {
 			{
 				anim.Play("Landing");
 				StartCoroutine(Landing());
+				state = State.LANDING;
 				
 			}
 			break;

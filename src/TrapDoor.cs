@@ -50,6 +50,7 @@ public class TrapDoor : MonoBehaviour {
 		
 		if(closeTime <= 0)
 		{
+			closeTime = 3f;
 			anim.Play("Close");
 			state=State.CLOSED;
 		}

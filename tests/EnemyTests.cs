@@ -60,7 +60,7 @@ public class EnemyTests : GameTest
 		steve.transform.position = new Vector3(12, -4.5f, 0);
 		Play(4);
 		Assert.True(walker.anim.IsPlaying("Landing"));
-		Assert.Equal(Steve.State.FALLING, walker.state);
+		Assert.Equal(Steve.State.LANDING, walker.state);
 		Play(4);
 		Assert.Equal(Steve.State.WALKING, walker.state);
 		Assert.True(walker.anim.IsPlaying("Run"));
@@ -114,6 +114,7 @@ public class EnemyTests : GameTest
 		GameManager.state = GameManager.State.PAUSED;
 		Play(1);
 		Assert.True(steve.rigidbody.IsSleeping());
+		Assert.Equal(CharcontrollerSteve.State.PAUSED, walker.state);
 		GameManager.state = GameManager.State.PLAYING;
 
 		steve.SendMessage("Dead");

@@ -98,6 +98,9 @@ public class MenuTests : GameTest
 		Assert.Equal("Bad guy left: 0", Text("Goal"));
 		Assert.Equal("You are Winner", Text("Message"));
 		Assert.Equal(1, PlayerPrefs.GetInt("Beaten"));
+		PlayerPrefs.SetInt("Beaten", 3);
+		Play(1);
+		Assert.Equal(3, PlayerPrefs.GetInt("Beaten"));
 		GameObject next = GameObject.FindGameObjectWithTag("NextLevel");
 		Assert.Equal("Level2", next.name);
 		Assert.True(next.renderer.enabled);

@@ -75,6 +75,9 @@ public class TrapTests : GameTest
 		Assert.False(door.anim.IsPlaying("Close"));
 		Play(3);
 		Assert.True(door.anim.IsPlaying("Close"));
+		door.Activate();
+		Play(1);
+		Assert.True(door.anim.IsPlaying("Open"));
 	}
 
 	[Fact]
@@ -90,6 +93,9 @@ public class TrapTests : GameTest
 		Assert.False(catapult.anim.IsPlaying("Reset"));
 		Play(3);
 		Assert.True(catapult.anim.IsPlaying("Reset"));
+		catapult.Activate();
+		Play(6);
+		Assert.True(catapult.anim.IsPlaying("Launch"));
 	}
 
 	[Fact]
@@ -114,7 +120,7 @@ public class TrapTests : GameTest
 		Play(12);
 		Seesaw seesaw = Add<Seesaw>("Seesaw");
 		seesaw.SendMessage("OnCollisionStay", Hit("Steve"));
-		seesaw.SendMessage("OnCollisionExit");
+		seesaw.SendMessage("OnCollisionExit", Hit("Steve"));
 		seesaw.SendMessage("Activate");
 		Assert.Equal(Steve.State.WALKING, FindSteve().GetComponent<Steve>().state);
 		seesaw.SendMessage("OnCollisionStay", Hit("Steve"));
