@@ -11,11 +11,11 @@ public class Ball : MonoBehaviour {
 		if(other.collider.gameObject.tag == "Steve")
 		{
 			other.collider.gameObject.BroadcastMessage("Explode");
-			StartCoroutine(DelayExslposion());
+			StartCoroutine(DelayExplosion());
 		}
 		else if (other.collider.gameObject.tag == "Ground")
 		{
-			StartCoroutine(DelayExslposion());
+			StartCoroutine(DelayExplosion());
 		}
 	}
 
@@ -52,7 +52,7 @@ public class Ball : MonoBehaviour {
 	/// <summary>
 	/// Spawns the explosion, plays sounds 3 and 5, then removes the ball.
 	/// </summary>
-	IEnumerator DelayExslposion()
+	IEnumerator DelayExplosion()
 	{
 		yield return new WaitForSeconds(0.01f);
 		Instantiate(explosion, transform.position, transform.rotation);
